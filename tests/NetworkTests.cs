@@ -1,0 +1,198 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SP_NET_Tool.Tests
+{
+    public class NetworkTests
+    {
+        static readonly IPAddress Loopback = IPAddress.Loopback;
+
+        static int FreePort()
+        {
+            var l = new TcpListener(Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        static string Read(Socket socket, int count)
+        {
+            var buffer = new byte[count];
+            int n = 0;
+            socket.ReceiveTimeout = 10000;
+            while (n < count)
+                n += socket.Receive(buffer, n, count - n, SocketFlags.None);
+            return Encoding.UTF8.GetString(buffer);
+        }
+
+        static void Connect(App app, int type, string ip, string port)
+        {
+            app.Do(() => app.Get<ComboBox>("cbb_conType").SelectedIndex = type);
+            app.Set("cbb_conIP", ip);
+            app.Set("cbb_conPort", port);
+            app.Click("btn_con");
+        }
+
+        [Fact]
+        public void TcpClientConnectsSendsReceivesAndCloses()
+        {
+            var listener = new TcpListener(Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            using (var app = new App())
+            {
+                Connect(app, 1, "127.0.0.1", port.ToString());
+                Socket peer = listener.AcceptSocket();
+                Assert.Equal("127.0.0.1连接成功", app.Text("label_state"));
+                Assert.Equal(System.Drawing.Color.Green, app.Do(() => app.Get<Control>("label_state").ForeColor));
+
+                app.Set("tb_send", "hello 你好");
+                app.Click("btn_send");
+                Assert.Equal("hello 你好", Read(peer, Encoding.UTF8.GetByteCount("hello 你好")));
+                Assert.Contains("Send To 127.0.0.1 : " + port, app.Text("tb_recv"));
+
+                peer.Send(Encoding.UTF8.GetBytes("world"));
+                Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains("Recv From 127.0.0.1:" + port + " \nworld")), app.Text("tb_recv"));
+                Assert.Equal("1/1", app.Text("panel_rxtx"));
+                Assert.Equal("RX:5", app.Text("panel_rx"));
+
+                app.Click("btn_discon");
+                Assert.Equal("127.0.0.1关闭成功", app.Text("label_state"));
+                Assert.Equal(0, peer.Receive(new byte[1]));
+            }
+            listener.Stop();
+        }
+    
+        [Fact]
+        public void TcpClientReconnectsWhenTheServerDropsItAndGivesUpAfterTheLastTry()
+        {
+            var listener = new TcpListener(Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            using (var app = new App())
+            {
+                Connect(app, 1, "127.0.0.1", port.ToString());
+                listener.AcceptSocket().Close();
+                Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains("Server端断开连接，5秒后将重新连接...")), app.Text("tb_recv"));
+                Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains("第1次重新连接...") && app.Text("label_state") == "127.0.0.1连接成功"), app.Text("tb_recv"));
+                Socket second = listener.AcceptSocket();
+                Assert.False(app.Do(() => app.Get<Timer>("timer_reconnect").Enabled));
+
+                // With no server left, each try fails until reconnectMaxCount tries are spent.
+                app.Do(() => typeof(Form1).GetField("reconnectMaxCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(app.Form, 0));
+                listener.Stop();
+                second.Close();
+                Assert.True(app.WaitFor(() => app.Text("tb_recv").Split(new[] { "第1次重新连接..." }, StringSplitOptions.None).Length == 3, 20000), app.Text("tb_recv"));
+                Assert.True(app.WaitFor(() => !app.Get<Timer>("timer_reconnect").Enabled, 10000));
+                Assert.DoesNotContain("第2次重新连接...", app.Text("tb_recv"));
+                Assert.True(app.Do(() => app.Get<Control>("btn_con").Enabled));
+            }
+        }
+    
+        [Fact]
+        public void TcpServerListensTalksToItsClientsAndStops()
+        {
+            int port = FreePort();
+            using (var app = new App())
+            {
+                Connect(app, 2, "127.0.0.1", port.ToString());
+                Assert.Equal("127.0.0.1连接成功", app.Text("label_state"));
+
+                var client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                client.Connect(Loopback, port);
+                string me = client.LocalEndPoint.ToString();
+                Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains(me + " 在线")), app.Text("tb_recv"));
+
+                client.Send(Encoding.UTF8.GetBytes("ping"));
+                Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains("Recv From " + me + " \nping")), app.Text("tb_recv"));
+
+                app.Set("tb_send", "pong");
+                app.Click("btn_send");
+                Assert.Equal("pong", Read(client, 4));
+                Assert.Contains("Send To Client", app.Text("tb_recv"));
+
+                client.Close();
+                Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains(me + " 离线")), app.Text("tb_recv"));
+
+                app.Click("btn_discon");
+                Assert.Equal("127.0.0.1关闭成功", app.Text("label_state"));
+                Assert.Throws<SocketException>(() => new TcpClient().Connect(Loopback, port));
+            }
+        }
+
+        [Fact]
+        public void UdpSendsReceivesAndKeepsItsPeersForTheNextStart()
+        {
+            int local = FreePort();
+            var remote = new UdpClient(new IPEndPoint(Loopback, 0));
+            var other = new UdpClient(new IPEndPoint(Loopback, 0));
+            string remoteText = remote.Client.LocalEndPoint.ToString(), otherText = other.Client.LocalEndPoint.ToString();
+            try
+            {
+                using (var app = new App())
+                {
+                    Connect(app, 3, "127.0.0.1:" + local, remoteText);
+                    Assert.Equal("127.0.0.1连接成功", app.Text("label_state"));
+
+                    app.Set("tb_send", "hi");
+                    app.Click("btn_send");
+                    IPEndPoint from = null;
+                    remote.Client.ReceiveTimeout = 10000;
+                    Assert.Equal("hi", Encoding.UTF8.GetString(remote.Receive(ref from)));
+                    Assert.Equal(local, from.Port);
+                    Assert.Contains("Send To " + remoteText, app.Text("tb_recv"));
+
+                    other.Send(Encoding.UTF8.GetBytes("yo"), 2, new IPEndPoint(Loopback, local));
+                    Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains("Recv From " + otherText + " \nyo")), app.Text("tb_recv"));
+
+                    app.Click("btn_discon");
+                    Assert.Equal("127.0.0.1关闭成功", app.Text("label_state"));
+                    Assert.Equal(remoteText + "\n" + otherText, File.ReadAllText("UdpRemoteEndPoint.txt"));
+                }
+                using (var app = new App())
+                {
+                    Assert.Equal(new[] { remoteText, otherText }, app.Get<System.Collections.Generic.List<string>>("UdpRemoteEndPoint"));
+                }
+            }
+            finally
+            {
+                File.Delete("UdpRemoteEndPoint.txt");
+                remote.Close();
+                other.Close();
+            }
+        }
+    
+        [Fact]
+        public void ConnectRefusesBadAddressesAndReportsAServerThatIsNotThere()
+        {
+            using (var app = new App())
+            {
+                app.Do(() => app.Get<ComboBox>("cbb_conType").SelectedIndex = 1);
+                app.Set("cbb_conIP", "127.0.0");
+                Assert.Equal("IP地址不符合规范", app.Message(() => app.Click("btn_con")));
+                app.Set("cbb_conIP", "127.0.0.1");
+                app.Set("cbb_conPort", "port");
+                Assert.Equal("端口号不符合规范", app.Message(() => app.Click("btn_con")));
+
+                app.Do(() => app.Get<ComboBox>("cbb_conType").SelectedIndex = 3);
+                app.Set("cbb_conIP", "127.0.0.1");
+                Assert.Equal("本地IP:端口号不符合规范", app.Message(() => app.Click("btn_con")));
+                app.Set("cbb_conIP", "127.0.0.1:" + FreePort());
+                app.Set("cbb_conPort", "127.0.0.1:65536");
+                Assert.Equal("远端IP:端口号不符合规范", app.Message(() => app.Click("btn_con")));
+
+                File.Delete("log.txt");
+                Connect(app, 1, "127.0.0.1", FreePort().ToString());
+                Assert.Contains("套接字错误：", app.Text("tb_recv"));
+                Assert.True(app.Do(() => app.Get<Control>("btn_con").Enabled && !app.Get<Control>("btn_send").Enabled));
+                Assert.Matches(@"^\[\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}\]套接字错误：.+\n$", File.ReadAllText("log.txt"));
+            }
+        }
+    }
+}

@@ -638,6 +638,12 @@ namespace SP_NET_Tool
         /// <param name="e"></param>
         private void Form1_Load(object sender, EventArgs e)
         {
+            // Mono raises Load again when the form comes back from the tray; the setup below runs
+            // once.
+            if (thread_showMsg != null)
+            {
+                return;
+            }
 
             // Folder of the executable, including the trailing backslash. Example: "D:\t\a.exe"
             // becomes "D:\t\". Every log and endpoint file path is built by appending to it.
@@ -1448,13 +1454,12 @@ namespace SP_NET_Tool
             // Example: "AB" with CRLF sends 4 characters but adds 2; "41 42" in HEX mode adds 5.
             int msgLen = msg.Length;
             string str = "";
-            string escapeStr = System.Text.RegularExpressions.Regex.Unescape(msg);
 
             // Escape sequences are expanded only in ASCII mode with the option checked. "\r\n"
             // typed as four characters then becomes two.
             if (send_escapeChar && send_charShow)
             {
-                msg = escapeStr;
+                msg = System.Text.RegularExpressions.Regex.Unescape(msg);
             }
 
             string ASCIIMsg = "";

@@ -12,33 +12,6 @@ namespace SP_NET_Tool.Tests
     {
         static readonly IPAddress Loopback = IPAddress.Loopback;
 
-        static int FreePort()
-        {
-            var l = new TcpListener(Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
-        static string Read(Socket socket, int count)
-        {
-            var buffer = new byte[count];
-            int n = 0;
-            socket.ReceiveTimeout = 10000;
-            while (n < count)
-                n += socket.Receive(buffer, n, count - n, SocketFlags.None);
-            return Encoding.UTF8.GetString(buffer);
-        }
-
-        static void Connect(App app, int type, string ip, string port)
-        {
-            app.Do(() => app.Get<ComboBox>("cbb_conType").SelectedIndex = type);
-            app.Set("cbb_conIP", ip);
-            app.Set("cbb_conPort", port);
-            app.Click("btn_con");
-        }
-
         [Fact]
         public void TcpClientConnectsSendsReceivesAndCloses()
         {
@@ -47,14 +20,14 @@ namespace SP_NET_Tool.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             using (var app = new App())
             {
-                Connect(app, 1, "127.0.0.1", port.ToString());
+                app.Connect(1, "127.0.0.1", port.ToString());
                 Socket peer = listener.AcceptSocket();
                 Assert.Equal("127.0.0.1连接成功", app.Text("label_state"));
                 Assert.Equal(System.Drawing.Color.Green, app.Do(() => app.Get<Control>("label_state").ForeColor));
 
                 app.Set("tb_send", "hello 你好");
                 app.Click("btn_send");
-                Assert.Equal("hello 你好", Read(peer, Encoding.UTF8.GetByteCount("hello 你好")));
+                Assert.Equal("hello 你好", App.Read(peer, Encoding.UTF8.GetByteCount("hello 你好")));
                 Assert.Contains("Send To 127.0.0.1 : " + port, app.Text("tb_recv"));
 
                 peer.Send(Encoding.UTF8.GetBytes("world"));
@@ -77,7 +50,7 @@ namespace SP_NET_Tool.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             using (var app = new App())
             {
-                Connect(app, 1, "127.0.0.1", port.ToString());
+                app.Connect(1, "127.0.0.1", port.ToString());
                 listener.AcceptSocket().Close();
                 Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains("Server端断开连接，5秒后将重新连接...")), app.Text("tb_recv"));
                 Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains("第1次重新连接...") && app.Text("label_state") == "127.0.0.1连接成功"), app.Text("tb_recv"));
@@ -98,10 +71,10 @@ namespace SP_NET_Tool.Tests
         [Fact]
         public void TcpServerListensTalksToItsClientsAndStops()
         {
-            int port = FreePort();
+            int port = App.FreePort();
             using (var app = new App())
             {
-                Connect(app, 2, "127.0.0.1", port.ToString());
+                app.Connect(2, "127.0.0.1", port.ToString());
                 Assert.Equal("127.0.0.1连接成功", app.Text("label_state"));
 
                 var client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
@@ -114,7 +87,7 @@ namespace SP_NET_Tool.Tests
 
                 app.Set("tb_send", "pong");
                 app.Click("btn_send");
-                Assert.Equal("pong", Read(client, 4));
+                Assert.Equal("pong", App.Read(client, 4));
                 Assert.Contains("Send To Client", app.Text("tb_recv"));
 
                 client.Close();
@@ -129,7 +102,7 @@ namespace SP_NET_Tool.Tests
         [Fact]
         public void UdpSendsReceivesAndKeepsItsPeersForTheNextStart()
         {
-            int local = FreePort();
+            int local = App.FreePort();
             var remote = new UdpClient(new IPEndPoint(Loopback, 0));
             var other = new UdpClient(new IPEndPoint(Loopback, 0));
             string remoteText = remote.Client.LocalEndPoint.ToString(), otherText = other.Client.LocalEndPoint.ToString();
@@ -137,7 +110,7 @@ namespace SP_NET_Tool.Tests
             {
                 using (var app = new App())
                 {
-                    Connect(app, 3, "127.0.0.1:" + local, remoteText);
+                    app.Connect(3, "127.0.0.1:" + local, remoteText);
                     Assert.Equal("127.0.0.1连接成功", app.Text("label_state"));
 
                     app.Set("tb_send", "hi");
@@ -183,12 +156,12 @@ namespace SP_NET_Tool.Tests
                 app.Do(() => app.Get<ComboBox>("cbb_conType").SelectedIndex = 3);
                 app.Set("cbb_conIP", "127.0.0.1");
                 Assert.Equal("本地IP:端口号不符合规范", app.Message(() => app.Click("btn_con")));
-                app.Set("cbb_conIP", "127.0.0.1:" + FreePort());
+                app.Set("cbb_conIP", "127.0.0.1:" + App.FreePort());
                 app.Set("cbb_conPort", "127.0.0.1:65536");
                 Assert.Equal("远端IP:端口号不符合规范", app.Message(() => app.Click("btn_con")));
 
                 File.Delete("log.txt");
-                Connect(app, 1, "127.0.0.1", FreePort().ToString());
+                app.Connect(1, "127.0.0.1", App.FreePort().ToString());
                 Assert.Contains("套接字错误：", app.Text("tb_recv"));
                 Assert.True(app.Do(() => app.Get<Control>("btn_con").Enabled && !app.Get<Control>("btn_send").Enabled));
                 Assert.Matches(@"^\[\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}\]套接字错误：.+\n$", File.ReadAllText("log.txt"));

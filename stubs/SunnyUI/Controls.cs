@@ -115,6 +115,22 @@ namespace Sunny.UI
             set { base.DropDownStyle = value == UIDropDownStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown; }
         }
 
+        /// <summary>
+        /// Code may show a value that a DropDownList does not list yet; it is listed so it shows.
+        /// </summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set
+            {
+                if (base.DropDownStyle == ComboBoxStyle.DropDownList && !string.IsNullOrEmpty(value) && FindStringExact(value) < 0)
+                {
+                    Items.Add(value);
+                }
+                base.Text = value;
+            }
+        }
+
         public Color FillColor
         {
             get { return BackColor; }

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using SP_NET_Tool;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -41,11 +40,19 @@ namespace SP_NET_Tool.Tests
 
         public T Get<T>(string field) => (T)typeof(Form1).GetField(field, All).GetValue(Form);
 
-        public void Do(Action action) => Form.Invoke(action);
+        public void Do(Action action) => Do<object>(() => { action(); return null; });
 
-        public T Do<T>(Func<T> func) => (T)Form.Invoke(func);
-
-        public object Call(string method, params object[] args) => Do(() => typeof(Form1).GetMethod(method, All).Invoke(Form, args));
+        /// <summary>
+        /// Runs func on the UI thread; a UI thread that does not answer fails the test instead of hanging it.
+        /// </summary>
+        public T Do<T>(Func<T> func)
+        {
+            if (!Form.InvokeRequired)
+                return func();
+            IAsyncResult done = Form.BeginInvoke(func);
+            Assert.True(done.AsyncWaitHandle.WaitOne(60000), "the UI thread did not answer");
+            return (T)Form.EndInvoke(done);
+        }
 
         public void Click(string button) => Do(() => Get<Button>(button).PerformClick());
 
@@ -81,6 +88,7 @@ namespace SP_NET_Tool.Tests
             Form box = null;
             Assert.True(SpinWait.SpinUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == formType && f.Visible)) != null, 15000), formType + " did not open");
             box.Invoke(new Action(() => answer(box)));
+            Assert.True(done.AsyncWaitHandle.WaitOne(60000), "the dialog did not close");
             Form.EndInvoke(done);
         }
 

@@ -15,13 +15,10 @@ namespace SP_NET_Tool.Tests
         [Fact]
         public void TcpClientConnectsSendsReceivesAndCloses()
         {
-            var listener = new TcpListener(Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             using (var app = new App())
             {
-                app.Connect(1, "127.0.0.1", port.ToString());
-                Socket peer = listener.AcceptSocket();
+                Socket peer = app.Link();
+                int port = ((IPEndPoint)peer.LocalEndPoint).Port;
                 Assert.Equal("127.0.0.1连接成功", app.Text("label_state"));
                 Assert.Equal(System.Drawing.Color.Green, app.Do(() => app.Get<Control>("label_state").ForeColor));
 
@@ -39,7 +36,6 @@ namespace SP_NET_Tool.Tests
                 Assert.Equal("127.0.0.1关闭成功", app.Text("label_state"));
                 Assert.Equal(0, peer.Receive(new byte[1]));
             }
-            listener.Stop();
         }
     
         [Fact]

@@ -6,7 +6,7 @@
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 gcc -shared -fPIC -O2 -o "$here/ptyshim.so" "$here/ptyshim.c" -ldl
-pkill -f "link=/dev/ttyUSB9," || true
+pkill -f "link=/dev/ttyUSB9 " || true
 rm -f /dev/ttyUSB9 /tmp/ttyUSB9.device
 setsid socat pty,raw,echo=0,link=/dev/ttyUSB9 pty,raw,echo=0,link=/tmp/ttyUSB9.device </dev/null >/dev/null 2>&1 &
 for _ in $(seq 50); do

@@ -688,8 +688,8 @@ namespace SP_NET_Tool
                 // The last assignment wins: the close is cancelled and every open connection keeps
                 // running in the background.
                 e.Cancel = true; //取消"关闭窗口"事件
-                this.Hide();
                 ShowInTaskbar = false;
+                this.Hide();
                 notifyIcon1.Icon = this.Icon;
             }
             else
@@ -729,6 +729,7 @@ namespace SP_NET_Tool
                     myUdpSocket.Close(out System.Net.EndPoint[] arr_remoteEndPoint);
                     myUdpSocket.Dispose();
                 }
+                notifyIcon1.Dispose();
 
                 // Same stop sequence as in btn_con_Click: a 200 ms wait, then Abort.
                 if (ClientCheckConnectionThread != null && ClientCheckConnectionThread.IsAlive)

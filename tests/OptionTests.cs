@@ -225,6 +225,7 @@ namespace SP_NET_Tool.Tests
         {
             Socket peer;
             Thread display;
+            NotifyIcon tray;
             using (var app = new App())
             {
                 peer = app.Link();
@@ -236,9 +237,12 @@ namespace SP_NET_Tool.Tests
                 app.Raise(app.Get<NotifyIcon>("notifyIcon1"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 Assert.True(app.Do(() => app.Form.Visible));
                 display = app.Get<Thread>("thread_showMsg");
+                tray = app.Get<NotifyIcon>("notifyIcon1");
             }
             Assert.Equal(0, peer.Receive(new byte[1]));
             Assert.False(display.IsAlive);
+            // Disposed on exit, so no finalizer removes the icon after the display is gone.
+            Assert.Null(tray.Icon);
         }
     }
 }

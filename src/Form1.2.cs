@@ -135,6 +135,8 @@ namespace SP_NET_Tool
                 }
                 catch (SocketException ex)
                 {
+                    // A socket that could not connect is closed again.
+                    client?.Close();
                     errStr = "套接字错误：" + ex.Message;
                     OtherFunClassBase.saveLog(iniErrorCodePath, "套接字错误：" + ex.Message, true);
                     return false;
@@ -213,7 +215,8 @@ namespace SP_NET_Tool
                             return;
                         }
                         // Added to the list, and then the next receive starts on the same buffer.
-                        listDataRecv.Add(classData);
+                        // Locked, as Form1's display thread uses the list too.
+                        lock (listDataRecv) listDataRecv.Add(classData);
                         // 继续接收数据
                         client.BeginReceive(buffer, 0, buffer.Length, SocketFlags.None, new AsyncCallback(ReceiveCallback), null);
                     }
@@ -257,13 +260,15 @@ namespace SP_NET_Tool
             {
                 try
                 {
-                    // Shutdown throws on a socket that is not connected; Close then returns false.
+                    // Shutdown throws on a socket that is not connected; Close then returns false,
+                    // and the socket is closed in the catch.
                     client.Shutdown(SocketShutdown.Both);
                     client.Close();
                     return true;
                 }
                 catch (SocketException ex)
                 {
+                    client.Close();
                     errStr = "套接字错误：" + ex.Message;
                     OtherFunClassBase.saveLog(iniErrorCodePath, "套接字错误：" + ex.Message, true);
                     return false;

@@ -167,6 +167,8 @@ namespace SP_NET_Tool
                 }
                 catch (SocketException ex)
                 {
+                    // A socket that could not bind or listen is closed again.
+                    server?.Close();
                     errStr = "套接字错误：" + ex.Message;
                     OtherFunClassBase.saveLog(iniErrorCodePath, "套接字错误：" + ex.Message, true);
                     return false;
@@ -221,23 +223,34 @@ namespace SP_NET_Tool
                     if (server != null)
                     {
                         Socket listener = (Socket)ar.AsyncState;
-                        Socket clientSocket = listener.EndAccept(ar);
+                        try
+                        {
+                            Socket clientSocket = listener.EndAccept(ar);
 
-                        // Each client gets its own buffer, so receives from different clients
-                        // cannot overwrite each other.
-                        ClientState clientState = new ClientState(clientSocket);
-                        clientSockets.Add(clientState);
+                            // Each client gets its own buffer, so receives from different clients
+                            // cannot overwrite each other.
+                            ClientState clientState = new ClientState(clientSocket);
+                            clientSockets.Add(clientState);
 
-                        byte[] buffer = new byte[1024];
+                            byte[] buffer = new byte[1024];
 
-                        // Receiving on the new client starts before the next accept is issued.
-                        clientSocket.BeginReceive(clientState.Buffer, 0, clientState.Buffer.Length, SocketFlags.None, new AsyncCallback(ReceiveCallback), clientState);
-                        HandleClientComm(clientSocket);
+                            // Receiving on the new client starts before the next accept is issued.
+                            clientSocket.BeginReceive(clientState.Buffer, 0, clientState.Buffer.Length, SocketFlags.None, new AsyncCallback(ReceiveCallback), clientState);
+                            HandleClientComm(clientSocket);
 
-                        listener.BeginAccept(new AsyncCallback(AcceptCallback), listener);
+                            listener.BeginAccept(new AsyncCallback(AcceptCallback), listener);
 
-                        // Raised on the I/O thread; Form1 marshals it to the UI.
-                        OnClientConnected(clientSocket.RemoteEndPoint.ToString());
+                            // Raised on the I/O thread; Form1 marshals it to the UI.
+                            OnClientConnected(clientState.RemoteEndPoint);
+                        }
+                        catch (SocketException ex)
+                        {
+                            // A connection that failed or reset before it was taken in is dropped,
+                            // and the next accept is issued.
+                            errStr = "套接字错误：" + ex.Message;
+                            OtherFunClassBase.saveLog(iniErrorCodePath, "套接字错误：" + ex.Message, true);
+                            listener.BeginAccept(new AsyncCallback(AcceptCallback), listener);
+                        }
                     }
                 }
             }
@@ -272,9 +285,10 @@ namespace SP_NET_Tool
                         classData.data = new byte[bytesRead];
                         // Copied out before the buffer is reused by this client's next receive.
                         Array.Copy(clientState.Buffer, classData.data, bytesRead);
-                        classData.source = clientState.ClientSocket.RemoteEndPoint.ToString();
+                        classData.source = clientState.RemoteEndPoint;
 
-                        listDataRecv.Add(classData);
+                        // Other clients' callbacks and Form1's display thread use the list too.
+                        lock (listDataRecv) listDataRecv.Add(classData);
                         if (server == null)
                         {
                             errStr = "服务器未启动";
@@ -305,7 +319,8 @@ namespace SP_NET_Tool
                     clientSockets.Remove(clientState);
                     Console.WriteLine("Client disconnected.");
                     if (ClientDisConnected != null)
-                        ClientDisConnected(clientState.ClientSocket.RemoteEndPoint.ToString());
+                        ClientDisConnected(clientState.RemoteEndPoint);
+                    clientState.ClientSocket.Close();
                     errStr = "套接字错误：" + ex.Message;
                     OtherFunClassBase.saveLog(iniErrorCodePath, "套接字错误：" + ex.Message, true);
                 }
@@ -313,7 +328,7 @@ namespace SP_NET_Tool
                 {
                     Console.WriteLine("Client disconnected.");
                     if (ClientDisConnected != null)
-                        ClientDisConnected(clientState.ClientSocket.RemoteEndPoint.ToString());
+                        ClientDisConnected(clientState.RemoteEndPoint);
                     clientSockets.Remove(clientState);
                     errStr = "套接字已关闭：" + ex.Message;
                     OtherFunClassBase.saveLog(iniErrorCodePath, "套接字已关闭：" + ex.Message, true);
@@ -322,7 +337,7 @@ namespace SP_NET_Tool
                 {
                     Console.WriteLine("Client disconnected.");
                     if (ClientDisConnected != null)
-                        ClientDisConnected(clientState.ClientSocket.RemoteEndPoint.ToString());
+                        ClientDisConnected(clientState.RemoteEndPoint);
                     clientSockets.Remove(clientState);
                     errStr = "参数为空：" + ex.Message;
                     OtherFunClassBase.saveLog(iniErrorCodePath, "参数为空：" + ex.Message, true);
@@ -331,7 +346,7 @@ namespace SP_NET_Tool
                 {
                     Console.WriteLine("Client disconnected.");
                     if (ClientDisConnected != null)
-                        ClientDisConnected(clientState.ClientSocket.RemoteEndPoint.ToString());
+                        ClientDisConnected(clientState.RemoteEndPoint);
                     clientSockets.Remove(clientState);
                     errStr = "参数超出范围：" + ex.Message;
                     OtherFunClassBase.saveLog(iniErrorCodePath, "参数超出范围：" + ex.Message, true);
@@ -340,7 +355,7 @@ namespace SP_NET_Tool
                 {
                     Console.WriteLine("Client disconnected.");
                     if (ClientDisConnected != null)
-                        ClientDisConnected(clientState.ClientSocket.RemoteEndPoint.ToString());
+                        ClientDisConnected(clientState.RemoteEndPoint);
                     clientSockets.Remove(clientState);
                     errStr = "操作无效：" + ex.Message;
                     OtherFunClassBase.saveLog(iniErrorCodePath, "操作无效：" + ex.Message, true);
@@ -349,7 +364,7 @@ namespace SP_NET_Tool
                 {
                     Console.WriteLine("Client disconnected.");
                     if (ClientDisConnected != null)
-                        ClientDisConnected(clientState.ClientSocket.RemoteEndPoint.ToString());
+                        ClientDisConnected(clientState.RemoteEndPoint);
                     clientSockets.Remove(clientState);
                     errStr = "发生异常：" + ex.Message;
                     OtherFunClassBase.saveLog(iniErrorCodePath, "发生异常：" + ex.ToString(), true);
@@ -363,10 +378,15 @@ namespace SP_NET_Tool
             {
                 public Socket ClientSocket { get; set; }
                 public byte[] Buffer { get; set; }
+                /// <summary>
+                /// Read at the accept, as a closed or reset socket throws when asked for it.
+                /// </summary>
+                public string RemoteEndPoint { get; set; }
 
                 public ClientState(Socket clientSocket)
                 {
                     ClientSocket = clientSocket;
+                    RemoteEndPoint = clientSocket.RemoteEndPoint.ToString();
                     // 1024 bytes, so one completion returns at most 1024 bytes.
                     Buffer = new byte[1024];
                 }
@@ -398,11 +418,17 @@ namespace SP_NET_Tool
                 {
                     // Tokens are cancelled before the socket is closed, so the callbacks that the
                     // close completes see the cancellation.
-                    cancellationTokenSource_recv.Cancel();
-                    cancellationTokenSource_acce.Cancel();
+                    // The token sources are made by Connect, so they are missing before it.
+                    cancellationTokenSource_recv?.Cancel();
+                    cancellationTokenSource_acce?.Cancel();
                     if (server != null)
                     {
                         server.Close();
+                    }
+                    // Clients still connected are closed with the server.
+                    foreach (ClientState clientState in clientSockets.ToArray())
+                    {
+                        clientState.ClientSocket.Close();
                     }
 
                     return true;
@@ -444,7 +470,8 @@ namespace SP_NET_Tool
                     // Data is ASCII-encoded, so characters above 0x7F become '?'. It goes to each
                     // client in turn with a blocking Send; an exception ends the loop, and later
                     // clients get nothing for this message.
-                    foreach (ClientState clientState in clientSockets)
+                    // A copy, as clients come and go on I/O threads meanwhile.
+                    foreach (ClientState clientState in clientSockets.ToArray())
                     {
                         clientState.ClientSocket.Send(data);
                     }
@@ -492,13 +519,17 @@ namespace SP_NET_Tool
                     {
                         // Cancels first so pending callbacks stop, then closes and releases the
                         // listener.
-                        cancellationTokenSource_recv.Cancel();
-                        cancellationTokenSource_acce.Cancel();
+                        cancellationTokenSource_recv?.Cancel();
+                        cancellationTokenSource_acce?.Cancel();
                         if (server != null)
                         {
                             server.Close();
                             server.Dispose();
                             listDataRecv.Clear();
+                        }
+                        foreach (ClientState clientState in clientSockets.ToArray())
+                        {
+                            clientState.ClientSocket.Close();
                         }
                     }
                     disposedValue = true;

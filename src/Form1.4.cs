@@ -90,7 +90,8 @@ namespace SP_NET_Tool
                 {
                     udpSocket.Close();
                 }
-                buffer = new byte[1024];
+                // Room for the largest datagram, which ReceiveFrom must take whole.
+                buffer = new byte[65536];
                 this.ip = ip;
                 this.port = port;
                 // Each stored endpoint is moved to the front, so the list ends up in reverse file
@@ -141,6 +142,8 @@ namespace SP_NET_Tool
                 }
                 catch (SocketException ex)
                 {
+                    // A socket that could not bind is closed again.
+                    udpSocket?.Close();
                     errStr = "套接字错误：" + ex.Message;
                     OtherFunClassBase.saveLog(iniErrorCodePath, "套接字错误：" + ex.Message, true);
                     return false;
@@ -181,7 +184,7 @@ namespace SP_NET_Tool
             {
                 // Snapshot taken before closing, including endpoints learned from received
                 // datagrams. Form1 writes it to the endpoint file.
-                arr_remoteEndPoint = list_remoteEndPoint.ToArray();
+                lock (list_remoteEndPoint) arr_remoteEndPoint = list_remoteEndPoint.ToArray();
                 try
                 {
                     // ReceiveFrom blocks, so clearing the flag alone does not stop the thread.
@@ -227,13 +230,17 @@ namespace SP_NET_Tool
                             classData.data = new byte[bytesRead];
                             Array.Copy(buffer, classData.data, bytesRead);
                             classData.source = endPoint.ToString();
-                            listDataRecv.Add(classData);
+                            lock (listDataRecv) listDataRecv.Add(classData);
 
                             // A sender other than the primary peer is moved to index 1, behind the
                             // primary. Example: [R, A, B] and a datagram from B give [R, B, A].
-                            if (list_remoteEndPoint[0].ToString() != endPoint.ToString())
+                            // Locked, as sendMsg and SendCallback read the list meanwhile.
+                            lock (list_remoteEndPoint)
                             {
-                                enqueue(1, endPoint);
+                                if (list_remoteEndPoint[0].ToString() != endPoint.ToString())
+                                {
+                                    enqueue(1, endPoint);
+                                }
                             }
                         }
                     }
@@ -273,7 +280,8 @@ namespace SP_NET_Tool
                     {
                         // ASCII encoding, so characters above 0x7F become '?'.
                         byte[] data = Encoding.ASCII.GetBytes(Msg);
-                        IPEndPoint ipep = (IPEndPoint)list_remoteEndPoint[currentIndex];
+                        IPEndPoint ipep;
+                        lock (list_remoteEndPoint) ipep = (IPEndPoint)list_remoteEndPoint[currentIndex];
                         // Starts with the first endpoint; SendCallback moves to the next one after
                         // a failure. With an empty list nothing is sent, and the method returns
                         // false at once.
@@ -331,17 +339,20 @@ namespace SP_NET_Tool
                     int bytesSent = udpSocket.EndSendTo(result);
                     // The endpoint that accepted the datagram; sendMsg stops waiting once this is
                     // set.
-                    firstSuccessfulEndPoint = list_remoteEndPoint[currentIndex].ToString();
+                    lock (list_remoteEndPoint) firstSuccessfulEndPoint = list_remoteEndPoint[currentIndex].ToString();
                 }
                 catch (Exception)
                 {
                     // On failure the same bytes go to the next endpoint, until the list runs out.
                     currentIndex++;
-                    if (currentIndex < list_remoteEndPoint.Count)
+                    lock (list_remoteEndPoint)
                     {
-                        firstSuccessfulEndPoint = "";
-                        IPEndPoint ipep = (IPEndPoint)list_remoteEndPoint[currentIndex];
-                        udpSocket.BeginSendTo(data, 0, data.Length, SocketFlags.None, ipep, new AsyncCallback(SendCallback), data);
+                        if (currentIndex < list_remoteEndPoint.Count)
+                        {
+                            firstSuccessfulEndPoint = "";
+                            IPEndPoint ipep = (IPEndPoint)list_remoteEndPoint[currentIndex];
+                            udpSocket.BeginSendTo(data, 0, data.Length, SocketFlags.None, ipep, new AsyncCallback(SendCallback), data);
+                        }
                     }
                 }
             }
@@ -359,6 +370,8 @@ namespace SP_NET_Tool
                 {
                     if (disposing)
                     {
+                        // Ends ReceiveLoop, which else retries on the disposed socket for ever.
+                        isRunning = false;
                         if (udpSocket != null)
                         {
                             udpSocket.Close();

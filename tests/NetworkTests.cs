@@ -73,10 +73,8 @@ namespace SP_NET_Tool.Tests
                 app.Connect(2, "127.0.0.1", port.ToString());
                 Assert.Equal("127.0.0.1连接成功", app.Text("label_state"));
 
-                var client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                client.Connect(Loopback, port);
+                Socket client = Client(app, port);
                 string me = client.LocalEndPoint.ToString();
-                Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains(me + " 在线")), app.Text("tb_recv"));
 
                 client.Send(Encoding.UTF8.GetBytes("ping"));
                 Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains("Recv From " + me + " \nping")), app.Text("tb_recv"));
@@ -89,10 +87,35 @@ namespace SP_NET_Tool.Tests
                 client.Close();
                 Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains(me + " 离线")), app.Text("tb_recv"));
 
+                // A client that resets is reported offline too, and the server goes on.
+                Socket reset = Client(app, port);
+                string gone = reset.LocalEndPoint.ToString();
+                reset.LingerState = new LingerOption(true, 0);
+                reset.Close();
+                Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains(gone + " 离线")), app.Text("tb_recv"));
+
+                // Stopping drops the clients still connected, and a restart serves new ones.
+                Socket kept = Client(app, port);
                 app.Click("btn_discon");
                 Assert.Equal("127.0.0.1关闭成功", app.Text("label_state"));
+                kept.ReceiveTimeout = 10000;
+                Assert.Equal(0, kept.Receive(new byte[1]));
                 Assert.Throws<SocketException>(() => new TcpClient().Connect(Loopback, port));
+                app.Click("btn_con");
+                Client(app, port);
             }
+        }
+
+        /// <summary>
+        /// Connects a client to the program's server and waits until the program reports it online.
+        /// </summary>
+        static Socket Client(App app, int port)
+        {
+            var client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            client.Connect(Loopback, port);
+            string me = client.LocalEndPoint.ToString();
+            Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains(me + " 在线")), app.Text("tb_recv"));
+            return client;
         }
 
         [Fact]
@@ -128,6 +151,13 @@ namespace SP_NET_Tool.Tests
                 {
                     Assert.Equal(new[] { remoteText, otherText }, app.Get<System.Collections.Generic.List<string>>("UdpRemoteEndPoint"));
                 }
+
+                // Disposed while it receives, the socket stops its receive thread too.
+                var udp = new Form1.MyUdpSocket("", "127.0.0.1", local, new string[0]);
+                Assert.True(udp.Connect("127.0.0.1", local, "127.0.0.1", 9));
+                var receiving = (System.Threading.Thread)typeof(Form1.MyUdpSocket).GetField("receiveThread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(udp);
+                udp.Dispose();
+                Assert.True(receiving.Join(5000));
             }
             finally
             {
@@ -161,6 +191,15 @@ namespace SP_NET_Tool.Tests
                 Assert.Contains("套接字错误：", app.Text("tb_recv"));
                 Assert.True(app.Do(() => app.Get<Control>("btn_con").Enabled && !app.Get<Control>("btn_send").Enabled));
                 Assert.Matches(@"^\[\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}\]套接字错误：.+\n$", File.ReadAllText("log.txt"));
+
+                // A server port in use is reported, and the program still exits through its tray
+                // menu (the using's end).
+                var busy = new TcpListener(Loopback, 0);
+                busy.Start();
+                app.Connect(2, "127.0.0.1", ((IPEndPoint)busy.LocalEndpoint).Port.ToString());
+                busy.Stop();
+                Assert.Equal(2, app.Text("tb_recv").Split(new[] { "套接字错误：" }, StringSplitOptions.None).Length - 1);
+                Assert.True(app.Do(() => app.Get<Control>("btn_con").Enabled));
             }
         }
     }

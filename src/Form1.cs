@@ -157,8 +157,8 @@ namespace SP_NET_Tool
 
                     //调整字体
                     float currentFontSize = Convert.ToSingle(mytag[4]) *
-                        ((newy > 1 ? (1 + (newy - 1) / 2) : (1 - (newy - 1) / 2)) / 2
-                        + (newx > 1 ? (1 + (newx - 1) / 2) : (1 - (newx - 1) / 2)) / 2);//文字大小按照宽度和高度的缩放系数的平均值缩放
+                        ((newy > 1 ? (1 + (newy - 1) / 2) : (1 - (1 - newy) / 2)) / 2
+                        + (newx > 1 ? (1 + (newx - 1) / 2) : (1 - (1 - newx) / 2)) / 2);//文字大小按照宽度和高度的缩放系数的平均值缩放
                     // The font factor averages the two axis ratios after halving their growth: a
                     // ratio f above 1 becomes 1 + (f - 1) / 2. Example: newx = 1.5 and newy = 1.0
                     // give (1.25 + 1.0) / 2 = 1.125, so a 10 pt font becomes 11.25 pt.
@@ -1224,7 +1224,7 @@ namespace SP_NET_Tool
 
             // Clears the previous session's undisplayed entries, then points listShowByte at the
             // new transport's own list.
-            listShowByte.Clear();
+            lock (listShowByte) listShowByte.Clear();
             switch (cbb_conType.SelectedIndex)
             {
                 case 0:
@@ -1604,7 +1604,7 @@ namespace SP_NET_Tool
             {
                 return false;
             }
-            return true;
+            return mySerialPort.isOpen;
         }
 
         public bool closeSP()
@@ -2010,6 +2010,7 @@ namespace SP_NET_Tool
             {
 
                 changeState(false, myTcpServer.ip + "关闭失败");
+                return false;
             }
             return true;
         }
@@ -2089,7 +2090,7 @@ namespace SP_NET_Tool
             }
             catch (Exception)
             {
-                changeState(false, myTcpServer.ip + "连接失败");
+                changeState(false, locateIp + "连接失败");
                 return false;
             }
             return true;
@@ -2121,6 +2122,7 @@ namespace SP_NET_Tool
             {
 
                 changeState(false, myUdpSocket.ip + "关闭失败");
+                return false;
             }
             return true;
         }
@@ -2179,7 +2181,14 @@ namespace SP_NET_Tool
                     {
                         Thread.Sleep(5);
 
-                        classData classData = listShowByte[0];
+                        // Locked, as the transport adds and a close empties the list meanwhile.
+                        classData classData;
+                        lock (listShowByte)
+                        {
+                            if (listShowByte.Count == 0)
+                                continue;
+                            classData = listShowByte[0];
+                        }
                         byte[] data = classData.data;
                         string source = classData.source;
 
@@ -2188,11 +2197,11 @@ namespace SP_NET_Tool
                         rxCharNum = rxCharNum + data.Length;
                         if (data != null)
                         {
-                            // Bytes are decoded as UTF-8, and the HEX view is rebuilt from the
-                            // decoded text.
+                            // Bytes are decoded as UTF-8 for the text view, and the HEX view shows
+                            // the bytes themselves.
                             string msg = Encoding.UTF8.GetString(data);
                             string ASCIIMsg = msg;
-                            string HEXMsg = ASCIITransToHEX(msg);
+                            string HEXMsg = BitConverter.ToString(data).Replace("-", " ");
                             // The optional line break is added to both forms, so the file log gets
                             // it too.
                             if (recv_CRLF)
@@ -2222,8 +2231,9 @@ namespace SP_NET_Tool
                                 this.Invoke(new Action(() => showRecvMsg(msg, source)));
                             }
                         }
-                        // The entry is removed after processing, also when display is turned off.
-                        listShowByte.RemoveAt(0);
+                        // The entry is removed after processing, also when display is turned off. It
+                        // is removed as itself, since a close may have emptied the list meanwhile.
+                        lock (listShowByte) listShowByte.Remove(classData);
                     }
                 }
             }

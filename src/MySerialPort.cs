@@ -177,8 +177,9 @@ namespace SP_NET_Tool
                     {
                         sp.Close();
                     }
-                    // Undisplayed received data is discarded on close.
-                    listDataRecv.Clear();
+                    // Undisplayed received data is discarded on close. Locked, as the port's event
+                    // thread and Form1's display thread use the list too.
+                    lock (listDataRecv) listDataRecv.Clear();
                     return true;
                 }
                 catch (Exception er)
@@ -211,7 +212,7 @@ namespace SP_NET_Tool
                     sp.Read(classData.data, 0, n);
                     // The port name identifies the source in the log box.
                     classData.source = COM;
-                    listDataRecv.Add(classData);
+                    lock (listDataRecv) listDataRecv.Add(classData);
                 }
                 catch (Exception er)
                 {

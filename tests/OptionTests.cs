@@ -159,6 +159,9 @@ namespace SP_NET_Tool.Tests
                 Check(app, "cb_recv_CRLF", true);
                 peer.Send(Encoding.UTF8.GetBytes("CD"));
                 Assert.True(app.WaitFor(() => app.Text("tb_recv").EndsWith("\n43 44 0D 0A\n")), app.Text("tb_recv"));
+                // Bytes that are no UTF-8 text show as they came.
+                peer.Send(new byte[] { 0xC8, 0xFF });
+                Assert.True(app.WaitFor(() => app.Text("tb_recv").EndsWith("\nC8 FF 0D 0A\n")), app.Text("tb_recv"));
             }
         }
 

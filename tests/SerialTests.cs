@@ -45,6 +45,19 @@ namespace SP_NET_Tool.Tests
             return app.Get<Form1.MySerialPort>("mySerialPort").sp;
         }
 
+        /// <summary>
+        /// The device sends text, and the port reports it as received.
+        /// </summary>
+        static void Receive(App app, SerialPort sp, FileStream writer, string text)
+        {
+            writer.Write(Encoding.ASCII.GetBytes(text), 0, text.Length);
+            writer.Flush();
+            Assert.True(app.WaitFor(() => sp.BytesToRead == text.Length));
+            // Mono never raises DataReceived itself; the runtime's own raiser is called instead.
+            typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(SerialDataReceivedEventArgs) }, null)
+                .Invoke(sp, new object[] { Activator.CreateInstance(typeof(SerialDataReceivedEventArgs), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { SerialData.Chars }, null) });
+        }
+
         [Fact]
         public void PortOpensSendsReceivesAndCloses()
         {
@@ -60,17 +73,43 @@ namespace SP_NET_Tool.Tests
                 Assert.Equal("hello", Read(device, 5));
                 Assert.Contains("Send To " + Port + " \nhello", app.Text("tb_recv"));
 
-                writer.Write(Encoding.ASCII.GetBytes("data"), 0, 4);
-                writer.Flush();
-                Assert.True(app.WaitFor(() => sp.BytesToRead == 4));
-                // Mono never raises DataReceived itself; the runtime's own raiser is called instead.
-                typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(SerialDataReceivedEventArgs) }, null)
-                    .Invoke(sp, new object[] { Activator.CreateInstance(typeof(SerialDataReceivedEventArgs), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { SerialData.Chars }, null) });
+                Receive(app, sp, writer, "data");
                 Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains("Recv From " + Port + " \ndata")), app.Text("tb_recv"));
 
-                app.Click("btn_discon");
+                // Data still on its way to the box when 断开 empties the list is dropped, and the
+                // box goes on showing what comes after.
+                app.Do(() =>
+                {
+                    Receive(app, sp, writer, "lost");
+                    System.Threading.Thread.Sleep(300);
+                    app.Get<Button>("btn_discon").PerformClick();
+                });
                 Assert.Equal(Port + "关闭成功", app.Text("label_state"));
                 Assert.False(sp.IsOpen);
+                Open(app, "115200");
+                Receive(app, sp, writer, "next");
+                Assert.True(app.WaitFor(() => app.Text("tb_recv").Contains("Recv From " + Port + " \nnext")), app.Text("tb_recv"));
+            }
+        }
+
+        [Fact]
+        public void APortThatCannotBeOpenedLeavesTheProgramDisconnected()
+        {
+            using (var app = new App())
+            {
+                // The device goes away after the port list was read.
+                File.Move(Port, Port + ".away");
+                try
+                {
+                    app.Do(() => app.Get<ComboBox>("cbb_conIP").SelectedItem = Port);
+                    app.Click("btn_con");
+                }
+                finally
+                {
+                    File.Move(Port + ".away", Port);
+                }
+                Assert.Equal(Port + "连接失败", app.Text("label_state"));
+                Assert.True(app.Do(() => app.Get<Control>("btn_con").Enabled && !app.Get<Control>("btn_send").Enabled));
             }
         }
 

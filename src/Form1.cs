@@ -192,16 +192,13 @@ namespace SP_NET_Tool
             set
             {
                 _rx = value;
-                if (this != null)
+                // rx and rxCharNum are incremented on the Fun_showMsg thread, so the label
+                // update is marshalled to the UI thread. Invoke blocks until that update has
+                // run.
+                this.Invoke(new Action(() =>
                 {
-                    // rx and rxCharNum are incremented on the Fun_showMsg thread, so the label
-                    // update is marshalled to the UI thread. Invoke blocks until that update has
-                    // run.
-                    this.Invoke(new Action(() =>
-                    {
-                        panel_rxtx.Text = string.Format("{0}/{1}", _rx, _tx);
-                    }));
-                }
+                    panel_rxtx.Text = string.Format("{0}/{1}", _rx, _tx);
+                }));
             }
         }
         public int tx
@@ -213,13 +210,10 @@ namespace SP_NET_Tool
             set
             {
                 _tx = value;
-                if (this != null)
-                {
-                    this.Invoke(new Action(() =>
-                   {
-                       panel_rxtx.Text = string.Format("{0}/{1}", _rx, _tx);
-                   }));
-                }
+                this.Invoke(new Action(() =>
+               {
+                   panel_rxtx.Text = string.Format("{0}/{1}", _rx, _tx);
+               }));
             }
         }
         /// <summary>
@@ -234,13 +228,10 @@ namespace SP_NET_Tool
             set
             {
                 _rxCharNum = value;
-                if (this != null)
-                {
-                    this.Invoke(new Action(() =>
-                   {
-                       panel_rx.Text = string.Format("RX:{0}", _rxCharNum);
-                   }));
-                }
+                this.Invoke(new Action(() =>
+               {
+                   panel_rx.Text = string.Format("RX:{0}", _rxCharNum);
+               }));
             }
         }
         /// <summary>
@@ -255,13 +246,10 @@ namespace SP_NET_Tool
             set
             {
                 _txCharNum = value;
-                if (this != null)
-                {
-                    this.Invoke(new Action(() =>
-                       {
-                           panel_tx.Text = string.Format("TX:{0}", _txCharNum);
-                       }));
-                }
+                this.Invoke(new Action(() =>
+                   {
+                       panel_tx.Text = string.Format("TX:{0}", _txCharNum);
+                   }));
             }
         }
 
@@ -667,7 +655,7 @@ namespace SP_NET_Tool
 
             // Created before any connect so the serial settings panel can read and write
             // attributes. It starts at 9600 baud with whatever port name cbb_conIP shows.
-            mySerialPort = new MySerialPort(path, cbb_conIP.Text, Convert.ToInt32(9600));
+            mySerialPort = new MySerialPort(path, cbb_conIP.Text, 9600);
 
         }
 
@@ -684,9 +672,8 @@ namespace SP_NET_Tool
             // menu_Click has set b_realExit.
             if (b_realExit == false)
             {
-                e.Cancel = false;
-                // The last assignment wins: the close is cancelled and every open connection keeps
-                // running in the background.
+                // The close is cancelled, and every open connection keeps running in the
+                // background.
                 e.Cancel = true; //取消"关闭窗口"事件
                 ShowInTaskbar = false;
                 this.Hide();
@@ -769,9 +756,6 @@ namespace SP_NET_Tool
 
                     foreach (string item in UdpRemoteEndPoint_arr)
                     {
-                        if (OtherFunClassBase.judgeIPAdressPort(item.Trim(), out string ip, out int port))
-                        {
-                        }
                         // Every trimmed line is kept, valid or not. MyUdpSocket's constructor
                         // keeps only the lines that parse as ip:port.
                         UdpRemoteEndPoint.Add(item.Trim());
@@ -922,14 +906,14 @@ namespace SP_NET_Tool
             if (recv_saveData)
             {
                 // The file chooser opens as soon as the box is checked.
-                OpenFileDialog blowup1 = new OpenFileDialog();
-                blowup1.CheckFileExists = true;//在文件选择的对话框中，输入不存在的文件名则自动提示该文件不存在, 要求选择已经存在的文件。  
-                blowup1.AddExtension = true;
-                blowup1.Multiselect = false;
-                blowup1.Title = "请选择接收到的数据存放到的文件路径";
-                if (blowup1.ShowDialog() == DialogResult.OK)
+                OpenFileDialog openFileDialog = new OpenFileDialog();
+                openFileDialog.CheckFileExists = true;//在文件选择的对话框中，输入不存在的文件名则自动提示该文件不存在, 要求选择已经存在的文件。  
+                openFileDialog.AddExtension = true;
+                openFileDialog.Multiselect = false;
+                openFileDialog.Title = "请选择接收到的数据存放到的文件路径";
+                if (openFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    recv_saveDataPath = blowup1.FileName;//获取你选中的文件的文件名,包括完整路径  
+                    recv_saveDataPath = openFileDialog.FileName;//获取你选中的文件的文件名,包括完整路径  
                 }
                 else
                 {
@@ -1006,14 +990,14 @@ namespace SP_NET_Tool
         {
             if (send_saveData)
             {
-                OpenFileDialog blowup1 = new OpenFileDialog();
-                blowup1.CheckFileExists = true;//在文件选择的对话框中，输入不存在的文件名则自动提示该文件不存在, 要求选择已经存在的文件。  
-                blowup1.AddExtension = true;
-                blowup1.Multiselect = false;
-                blowup1.Title = "请选择接收到的数据存放到的文件路径";
-                if (blowup1.ShowDialog() == DialogResult.OK)
+                OpenFileDialog openFileDialog = new OpenFileDialog();
+                openFileDialog.CheckFileExists = true;//在文件选择的对话框中，输入不存在的文件名则自动提示该文件不存在, 要求选择已经存在的文件。  
+                openFileDialog.AddExtension = true;
+                openFileDialog.Multiselect = false;
+                openFileDialog.Title = "请选择接收到的数据存放到的文件路径";
+                if (openFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    send_saveDataPath = blowup1.FileName;//获取你选中的文件的文件名,包括完整路径  
+                    send_saveDataPath = openFileDialog.FileName;//获取你选中的文件的文件名,包括完整路径  
                 }
                 else
                 {
@@ -1294,7 +1278,7 @@ namespace SP_NET_Tool
             btn_con.Enabled = !connectFlag;
             btn_discon.Enabled = connectFlag;
             cbb_conType.Enabled = !connectFlag;
-            cbb_conIP.Enabled = !connectFlag; ;
+            cbb_conIP.Enabled = !connectFlag;
             btn_send.Enabled = connectFlag;
             cbb_conPort.Enabled = !connectFlag;
 
@@ -1464,7 +1448,6 @@ namespace SP_NET_Tool
             }
 
             string ASCIIMsg = "";
-            string HEXMsg = "";
 
             if (send_hexShow)
             {
@@ -1474,11 +1457,9 @@ namespace SP_NET_Tool
                     // same conversion as the rest.
                     msg += " 0D 0A";
                 }
-                HEXMsg = msg;
                 // Every transport receives the ASCII form. HEX input is first turned into one
                 // character per byte value, so "41 42" becomes "AB".
                 ASCIIMsg = HEXTransToASCII(msg);
-                msg = HEXMsg;
             }
             else
             {
@@ -1486,10 +1467,7 @@ namespace SP_NET_Tool
                 {
                     msg += "\r\n";
                 }
-                // In ASCII mode the HEX form is derived from the UTF-8 bytes.
-                HEXMsg = ASCIITransToHEX(msg);
                 ASCIIMsg = msg;
-                msg = ASCIIMsg;
             }
 
             if (send_saveData)
@@ -1519,8 +1497,8 @@ namespace SP_NET_Tool
                 case 3:
                     // UDP reports which endpoint took the datagram; this can differ from the
                     // remote box.
-                    sendMsgUdp(ASCIIMsg, out string arr_remoteEndPoint);
-                    str = " Send To " + arr_remoteEndPoint;
+                    sendMsgUdp(ASCIIMsg, out string remoteEndPoint);
+                    str = " Send To " + remoteEndPoint;
                     break;
                 default:
                     break;
@@ -1574,18 +1552,15 @@ namespace SP_NET_Tool
                 }
                 else
                 {
-                    if (mySerialPort != null)
+                    // An open port is closed first, so the name and baud rate setters below
+                    // only store the new values instead of reopening the port.
+                    if (mySerialPort.isOpen)
                     {
-                        // An open port is closed first, so the name and baud rate setters below
-                        // only store the new values instead of reopening the port.
-                        if (mySerialPort.isOpen)
+                        if (!mySerialPort.close())
                         {
-                            if (!mySerialPort.close())
+                            if (mySerialPort.errStr != "")
                             {
-                                if (mySerialPort.errStr != "")
-                                {
-                                    showErrMsg(mySerialPort.errStr, Color.Gray);
-                                }
+                                showErrMsg(mySerialPort.errStr, Color.Gray);
                             }
                         }
                     }
@@ -2065,13 +2040,13 @@ namespace SP_NET_Tool
         /// <summary>
         /// 建立连接
         /// </summary>
-        /// <param name="locateIp"></param>
-        /// <param name="locatePort"></param>
+        /// <param name="localIp"></param>
+        /// <param name="localPort"></param>
         /// <param name="remoteIp"></param>
         /// <param name="remotePort"></param>
         /// <param name="remoteEndPoint"></param>
         /// <returns></returns>
-        public bool openUdp(string locateIp, int locatePort, string remoteIp, int remotePort, string[] remoteEndPoint)
+        public bool openUdp(string localIp, int localPort, string remoteIp, int remotePort, string[] remoteEndPoint)
         {
             try
             {
@@ -2079,9 +2054,9 @@ namespace SP_NET_Tool
                 {
                     // The stored endpoint list is passed only when the socket object is first
                     // created. Later connects reuse the object's own list.
-                    myUdpSocket = new MyUdpSocket(path, locateIp, locatePort, remoteEndPoint);
+                    myUdpSocket = new MyUdpSocket(path, localIp, localPort, remoteEndPoint);
                 }
-                if (!myUdpSocket.Connect(locateIp, locatePort, remoteIp, remotePort) && myUdpSocket.errStr != "")
+                if (!myUdpSocket.Connect(localIp, localPort, remoteIp, remotePort) && myUdpSocket.errStr != "")
                 {
                     showErrMsg(myUdpSocket.errStr, Color.Gray);
                     return false;
@@ -2090,7 +2065,7 @@ namespace SP_NET_Tool
             }
             catch (Exception)
             {
-                changeState(false, locateIp + "连接失败");
+                changeState(false, localIp + "连接失败");
                 return false;
             }
             return true;

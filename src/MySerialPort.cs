@@ -131,7 +131,7 @@ namespace SP_NET_Tool
                 }
                 // The default frame is 8 data bits, no parity, one stop bit; setAttribute can
                 // change it.
-                sp.DataBits = (int)8;
+                sp.DataBits = 8;
                 sp.Parity = Parity.None;
                 sp.StopBits = StopBits.One;
 

@@ -232,8 +232,6 @@ namespace SP_NET_Tool
                             ClientState clientState = new ClientState(clientSocket);
                             clientSockets.Add(clientState);
 
-                            byte[] buffer = new byte[1024];
-
                             // Receiving on the new client starts before the next accept is issued.
                             clientSocket.BeginReceive(clientState.Buffer, 0, clientState.Buffer.Length, SocketFlags.None, new AsyncCallback(ReceiveCallback), clientState);
                             HandleClientComm(clientSocket);

@@ -280,8 +280,8 @@ namespace SP_NET_Tool
                     {
                         // ASCII encoding, so characters above 0x7F become '?'.
                         byte[] data = Encoding.ASCII.GetBytes(Msg);
-                        IPEndPoint ipep;
-                        lock (list_remoteEndPoint) ipep = (IPEndPoint)list_remoteEndPoint[currentIndex];
+                        System.Net.EndPoint ipep;
+                        lock (list_remoteEndPoint) ipep = list_remoteEndPoint[currentIndex];
                         // Starts with the first endpoint; SendCallback moves to the next one after
                         // a failure. With an empty list nothing is sent, and the method returns
                         // false at once.
@@ -336,7 +336,7 @@ namespace SP_NET_Tool
                 byte[] data = (byte[])result.AsyncState;
                 try
                 {
-                    int bytesSent = udpSocket.EndSendTo(result);
+                    udpSocket.EndSendTo(result);
                     // The endpoint that accepted the datagram; sendMsg stops waiting once this is
                     // set.
                     lock (list_remoteEndPoint) firstSuccessfulEndPoint = list_remoteEndPoint[currentIndex].ToString();
@@ -350,7 +350,7 @@ namespace SP_NET_Tool
                         if (currentIndex < list_remoteEndPoint.Count)
                         {
                             firstSuccessfulEndPoint = "";
-                            IPEndPoint ipep = (IPEndPoint)list_remoteEndPoint[currentIndex];
+                            System.Net.EndPoint ipep = list_remoteEndPoint[currentIndex];
                             udpSocket.BeginSendTo(data, 0, data.Length, SocketFlags.None, ipep, new AsyncCallback(SendCallback), data);
                         }
                     }
@@ -414,9 +414,9 @@ namespace SP_NET_Tool
                 {
                     list_remoteEndPoint.Remove(item);
                 }
-                // Insert(1) needs at least one element. ReceiveLoop calls this only when the
+                // Insert at 1 needs at least one element. ReceiveLoop calls this only when the
                 // sender differs from element 0, so element 0 stays in place.
-                list_remoteEndPoint.Insert(1, item);
+                list_remoteEndPoint.Insert(index, item);
             }
 
             /// <summary>
